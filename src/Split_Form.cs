@@ -131,9 +131,7 @@ namespace PictureSplit
             string start = "<html>\r\n<head>\r\n" +
                 "<meta http-equiv=\"Content-Type\" content=\"text/html; charset=gb2312\">\r\n" +
                 "<title>ATOM图片分割器生成网页</title>\r\n</head>\r\n";
-            // The ".Htm" here and the ".htm" opened in btnOK_Click differ only in case, which
-            // Windows file names ignore.
-            System.IO.StreamWriter sw = new System.IO.StreamWriter(path + ".Htm",
+            System.IO.StreamWriter sw = new System.IO.StreamWriter(path + ".htm",
                                                                     false, System.Text.Encoding.UTF8);
             sw.Write(start);
             sw.WriteLine("<body>\r\n");
@@ -204,7 +202,7 @@ namespace PictureSplit
             {
                 // The last path segment is the bare file name, so the page saved beside the tiles
                 // can use relative image paths.
-                string[] pathString = this.saveFileName.Split('\\');
+                string[] pathString = this.saveFileName.Split('\\', '/');
                 int num2 = pathString.GetUpperBound(0);
                 string pathPictureName = pathString[num2];
 

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -76,6 +78,20 @@ namespace PictureSplit
             string name = Split("jpeg", false);
             using (Image tile = Image.FromFile(name + "_01x02.jpg"))
                 Assert.Equal(ImageFormat.Jpeg.Guid, tile.RawFormat.Guid);
+        }
+
+        [Fact]
+        public void HtmlPageReassemblesTilesBesideThemAndInProgramFolder()
+        {
+            string name = Split("png", true);
+            string page = File.ReadAllText(name + ".htm");
+            Assert.Equal(2, Regex.Matches(page, "<tr>").Count);
+            Assert.Equal("o_00x00.png o_00x01.png o_00x02.png o_01x00.png o_01x01.png o_01x02.png",
+                string.Join(" ", Regex.Matches(page, "src=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value)));
+
+            string grid = File.ReadAllText(Path.Combine(Application.StartupPath, "temp.htm"));
+            Assert.Contains("border=\"1\"", grid);
+            Assert.Contains("src=\"" + name + "_01x02.png\"", grid);
         }
     }
 }
