@@ -14,7 +14,6 @@ namespace PictureSplit
         [STAThread]
         static void Main(string[] args)
         {
-            Application.EnableVisualStyles();
             Split_Form splitForm = new Split_Form();
             splitForm.SourceFileName = args[0];
             splitForm.SaveFileName = args[1];
