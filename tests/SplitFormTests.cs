@@ -25,6 +25,7 @@ namespace PictureSplit
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             string source = Path.Combine(dir, "src.png");
+            string name = Path.Combine(dir, "o");
             using (Bitmap bp = new Bitmap(30, 40))
             {
                 for (int x = 0; x < 30; x++)
@@ -35,7 +36,7 @@ namespace PictureSplit
 
             Split_Form form = new Split_Form();
             form.SourceFileName = source;
-            form.SaveFileName = Path.Combine(dir, "o");
+            form.SaveFileName = name;
             form.WidthNumber = 3;
             form.HeightNumber = 2;
             form.WidthPixel = 10;
@@ -54,7 +55,7 @@ namespace PictureSplit
             Assert.StartsWith("分割完毕", form.Controls["lblMessage"].Text);
             form.Close();
             form.Dispose();
-            return Path.Combine(dir, "o");
+            return name;
         }
 
         [Fact]
