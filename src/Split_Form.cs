@@ -166,32 +166,37 @@ namespace PictureSplit
         private void SplitPicture()
         {
             int num = 0;
-            Bitmap bp = new Bitmap(sourceFileName);
-            System.Drawing.Imaging.PixelFormat pf = bp.PixelFormat;
-
-            // One step per tile. If either count is zero, the loops never run.
-            pgbSplit.Maximum = widthNumber * heightNumber;
-
-            //按列切分
-
-            for (int j = 0; j < widthNumber; j++)
+            using (Bitmap bp = new Bitmap(sourceFileName))
             {
-                for (int i = 0; i < heightNumber; i++)
+                System.Drawing.Imaging.PixelFormat pf = bp.PixelFormat;
+
+                // One step per tile. If either count is zero, the loops never run.
+                pgbSplit.Maximum = widthNumber * heightNumber;
+
+                //按列切分
+
+                for (int j = 0; j < widthNumber; j++)
                 {
-                    // Tile at column j, row i starts at (j*widthPixel, i*heightPixel), e.g. 100x50
-                    // tiles give (200,150) for j=2, i=3. The rectangle must lie inside the bitmap,
-                    // or Clone throws.
-                    Point p = new Point(j * widthPixel, i * heightPixel);
-                    // Suffix is row x column, two digits each, e.g. i=3, j=12 gives "_03x12.jpg".
-                    // CreateHTML builds the same pattern, so the two must change together.
-                    string strSaveFileName = "_" + i.ToString("00") + "x" + j.ToString("00") + saveFileFormat;
-                    lblMessage.Text = "正在分割图片... 保存为 [" + saveFileName + strSaveFileName + "]";
-                    bp.Clone(new Rectangle(p.X, p.Y, widthPixel, heightPixel), pf).Save(saveFileName + strSaveFileName, imageFormat);
-                    num++;
-                    pgbSplit.Value = num;
-                    // The split runs on the UI thread, so this lets the label and progress bar
-                    // repaint between tiles.
-                    Application.DoEvents();
+                    for (int i = 0; i < heightNumber; i++)
+                    {
+                        // Tile at column j, row i starts at (j*widthPixel, i*heightPixel), e.g. 100x50
+                        // tiles give (200,150) for j=2, i=3. The rectangle must lie inside the bitmap,
+                        // or Clone throws.
+                        Point p = new Point(j * widthPixel, i * heightPixel);
+                        // Suffix is row x column, two digits each, e.g. i=3, j=12 gives "_03x12.jpg".
+                        // CreateHTML builds the same pattern, so the two must change together.
+                        string strSaveFileName = "_" + i.ToString("00") + "x" + j.ToString("00") + saveFileFormat;
+                        lblMessage.Text = "正在分割图片... 保存为 [" + saveFileName + strSaveFileName + "]";
+                        using (Bitmap tile = bp.Clone(new Rectangle(p.X, p.Y, widthPixel, heightPixel), pf))
+                        {
+                            tile.Save(saveFileName + strSaveFileName, imageFormat);
+                        }
+                        num++;
+                        pgbSplit.Value = num;
+                        // The split runs on the UI thread, so this lets the label and progress bar
+                        // repaint between tiles.
+                        Application.DoEvents();
+                    }
                 }
             }
 
