@@ -208,8 +208,7 @@ namespace PictureSplit
                 // The last path segment is the bare file name, so the page saved beside the tiles
                 // can use relative image paths.
                 string[] pathString = this.saveFileName.Split('\\', '/');
-                int num2 = pathString.GetUpperBound(0);
-                string pathPictureName = pathString[num2];
+                string pathPictureName = pathString[pathString.GetUpperBound(0)];
 
                 CreateHTML(saveFileName, heightNumber, widthNumber, pathPictureName, saveFileFormat, false);
                 // This preview copy sits under the program folder. It uses the full save path so
