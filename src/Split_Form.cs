@@ -165,7 +165,7 @@ namespace PictureSplit
         //分割图片
         private void SplitPicture()
         {
-            int num = 0;
+            int tileCount = 0;
             using (Bitmap bp = new Bitmap(sourceFileName))
             {
                 System.Drawing.Imaging.PixelFormat pf = bp.PixelFormat;
@@ -191,8 +191,8 @@ namespace PictureSplit
                         {
                             tile.Save(saveFileName + strSaveFileName, imageFormat);
                         }
-                        num++;
-                        pgbSplit.Value = num;
+                        tileCount++;
+                        pgbSplit.Value = tileCount;
                         // The split runs on the UI thread, so this lets the label and progress bar
                         // repaint between tiles.
                         Application.DoEvents();
